@@ -86,7 +86,7 @@ public class DeathCollider : MonoBehaviour {
 			
 			if(!fallsSet)
 			{
-				PlayerPrefs.SetInt("TottalFalls", PlayerPrefs.GetInt ("TottalFalls") + 1);
+				PlayerPrefs.SetInt("TotalFalls", PlayerPrefs.GetInt ("TotalFalls") + 1);
 				fallsSet = !fallsSet;
 			}
 			

@@ -94,7 +94,7 @@ public class MainCameraButtonsMainMenu : MonoBehaviour {
                                 MainMenuStatisticsTime.text = "Total time: " + Mathf.Round(PlayerPrefs.GetFloat("TotalTime") / 60) + " ' " 
                                     + Mathf.Round(PlayerPrefs.GetFloat("TotalTime") % 60) + " \"";
                                 MainMenuScoreHolder.animation.Play("MainMenuStatisticsHolderAnimation");
-                                MainMenuStatisticsFalls.text = "Falls: " + PlayerPrefs.GetInt("TottalFalls");
+                                MainMenuStatisticsFalls.text = "Falls: " + PlayerPrefs.GetInt("TotalFalls");
 						        if (PlayerPrefs.GetInt("Sound") == 1)
 							        SoundManager.pausePopup.Play();
 						        soundButton.SetActive(false);
