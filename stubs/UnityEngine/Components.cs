@@ -13,7 +13,7 @@ namespace UnityEngine {
 	/// <summary>An orthographic camera.</summary>
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 5f;
+		const float orthographicSize = 5f;
 		public float aspect = (float)Screen.width / Screen.height;
 
 		public static Camera[] allCameras

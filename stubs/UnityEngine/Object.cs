@@ -82,7 +82,6 @@ namespace UnityEngine {
 
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return active; } }
 		internal bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public Camera camera { get { return GetComponent<Camera>(); } }

@@ -49,7 +49,7 @@ namespace UnityEngine {
 
 	public class CircleCollider2D : Collider2D
 	{
-		public float radius = 0.5f;
+		const float radius = 0.5f;
 
 		float worldRadius { get { var s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Abs(s.y)); } }
 
