@@ -199,8 +199,7 @@ namespace UnityEngine {
 			{
 				foreach (var animation in o.components.OfType<Animation>().Where(a => a.playAutomatically))
 					animation.Play();
-				foreach (var b in o.components.OfType<MonoBehaviour>().ToList())
-					Call(b, "Awake");
+				Send(o, "Awake");
 			}
 		}
 
