@@ -89,10 +89,10 @@ public class MainCameraButtonsMainMenu : MonoBehaviour {
 								pressed =false;
 						        GlobalVariables.gamePaused = true;
 						        MainMenuStatisticsJumps.text = "Total jumps: " + PlayerPrefs.GetInt("TotalJumps");
-                                // TotalTime is read as seconds: 150 shows 3 ' 30 ". Minutes are
-                                // rounded, not floored, so 150 / 60 = 2.5 rounds to 3.
-                                MainMenuStatisticsTime.text = "Total time: " + Mathf.Round(PlayerPrefs.GetFloat("TotalTime") / 60) + " ' " 
-                                    + Mathf.Round(PlayerPrefs.GetFloat("TotalTime") % 60) + " \"";
+                                // TotalTime is read as seconds: 179.7 shows 2 ' 59 ". Minutes and
+                                // seconds are floored, as on a clock.
+                                MainMenuStatisticsTime.text = "Total time: " + Mathf.Floor(PlayerPrefs.GetFloat("TotalTime") / 60) + " ' " 
+                                    + Mathf.Floor(PlayerPrefs.GetFloat("TotalTime") % 60) + " \"";
                                 MainMenuScoreHolder.animation.Play("MainMenuStatisticsHolderAnimation");
                                 MainMenuStatisticsFalls.text = "Falls: " + PlayerPrefs.GetInt("TotalFalls");
 						        if (PlayerPrefs.GetInt("Sound") == 1)

@@ -100,15 +100,15 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void StatisticsShowTheSavedTotalsWithRoundedMinutesAndHideTheButtonsUntilClosed()
+	public void StatisticsShowTheSavedTotalsWithWholeMinutesAndSecondsAndHideTheButtonsUntilClosed()
 	{
 		PlayerPrefs.SetInt("TotalJumps", 7);
-		PlayerPrefs.SetFloat("TotalTime", 100f);
+		PlayerPrefs.SetFloat("TotalTime", 179.7f);
 		PlayerPrefs.SetInt("TotalFalls", 2);
 		Launch("wait 3.5", "tap StatisticsButton");
 		var printed = Printed();
 		Assert.Contains("text MainMenuStatisticsJumps: Total jumps: 7", printed);
-		Assert.Contains("text MainMenuStatisticsTime: Total time: 2 ' 40 \"", printed);
+		Assert.Contains("text MainMenuStatisticsTime: Total time: 2 ' 59 \"", printed);
 		Assert.Contains("text MainMenuStatisticsFalls: Falls: 2", printed);
 		Assert.Contains("animation MainMenuScoreHolder: MainMenuStatisticsHolderAnimation", printed);
 		foreach (var button in new[] { "PlayButton", "StatisticsButton", "Music", "Sound" })

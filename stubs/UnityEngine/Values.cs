@@ -45,6 +45,7 @@ namespace UnityEngine {
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0f, 1f); }
 		// Halves go to the even neighbour, as in Unity.
 		public static float Round(float f) { return (float)Math.Round(f); }
+		public static float Floor(float f) { return (float)Math.Floor(f); }
 	}
 
 	public static class Random
