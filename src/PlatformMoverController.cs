@@ -98,8 +98,8 @@ public class PlatformMoverController : MonoBehaviour
         if (destructionTimer > timeToLive)
         {
             gameObject.GetComponentInChildren<Animation>().Play("PlatformDisappear");
-            //Set player as not grounded, id player transform is equal to platform then platform disappear
-            if (players[0].transform == gameObject.transform)
+            //Set player as not grounded, if player stands on this platform as it disappears
+            if (players[0].GetComponent<PlayerControlls>().activePlatform == gameObject)
             {
                 players[0].GetComponent<PlayerControlls>().grounded = false;
             }
