@@ -20,8 +20,8 @@ public class LevelManager : MonoBehaviour {
 	public static float backgroundPosY; 
 	public bool day;
 	/// <summary>
-	/// Runs before Start, so the dead flag and score are reset before any platform or score text is
-	/// built.
+	/// Runs before Start, so the dead flag is reset and the score starts at the saved checkpoint
+	/// before any platform or score text is built.
 	/// </summary>
 	void Awake ()
 	{
@@ -32,7 +32,7 @@ public class LevelManager : MonoBehaviour {
         // returning to the level does not restart the track.
         if (PlayerPrefs.GetInt("Music") == 1 && SoundManager.backgroundMusic.isPlaying == false)
             SoundManager.backgroundMusic.Play();
-        GlobalVariables.score = 0;
+        GlobalVariables.score = PlayerPrefs.GetInt("CheckPoint") * 24;
 
 	}
 	// Use this for initialization

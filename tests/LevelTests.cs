@@ -32,6 +32,16 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void ALevelRunStartsAtTheSavedCheckPoint()
+	{
+		PlayerPrefs.SetInt("CheckPoint", 2);
+		EnterLevel();
+		Run("wait 0.1");
+		Assert.Contains("text Score: Days: 2", Printed());
+		Assert.Equal(48, GlobalVariables.score);
+	}
+
+	[Fact]
 	public void PlatformsMoveBetweenMinusAndPlusTheirDistanceAndTurnAtTheEdges()
 	{
 		EnterLevel();
