@@ -116,7 +116,7 @@ public class LevelManager : MonoBehaviour {
             clon.GetComponent<PlatformMoverController>().SetSprite(random);
             clon.GetComponent<BoxCollider2D>().size = new Vector2(3.35f, clon.GetComponent<BoxCollider2D>().size.y);
         }
-        lastPlatformSpeed = clon.GetComponent<PlatformMoverController>().moveSpeed;
+        GlobalVariables.lastPlatformSpeed = clon.GetComponent<PlatformMoverController>().moveSpeed;
         // The first platform's direction is saved so the second can be set to the opposite one.
         bool lastDirection = clon.GetComponent<PlatformMoverController>().direction;
 
@@ -197,7 +197,7 @@ public class LevelManager : MonoBehaviour {
         // y becomes 13, the position a further platform would take.
         platformPositionY = platformPositionY + 7f;
 
-        // If the new speed is within 1 of the stored global speed, it is pushed 0.6 further away
+        // If the new speed is within 1 of the first platform's, it is pushed 0.6 further away
         // on the same side; a difference of exactly 0 or 1 or more is left alone.
         if ((clon.GetComponent<PlatformMoverController>().moveSpeed - GlobalVariables.lastPlatformSpeed < 1)
             && (clon.GetComponent<PlatformMoverController>().moveSpeed - GlobalVariables.lastPlatformSpeed > 0))

@@ -42,6 +42,20 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void TheSecondPlatformsSpeedIsPushedAwayFromTheFirsts()
+	{
+		EnterLevel();
+		for (int i = 0; i < 20; i++)
+		{
+			Application.LoadLevel("Level");
+			Run("wait 0.1");
+			var speeds = Platforms.OrderBy(p => p.transform.position.y).Select(p => p.GetComponent<PlatformMoverController>().moveSpeed).ToArray();
+			var difference = speeds[1] - speeds[0];
+			Assert.True(difference == 0f || Math.Abs(difference) > 0.599f, difference.ToString());
+		}
+	}
+
+	[Fact]
 	public void PlatformsMoveBetweenMinusAndPlusTheirDistanceAndTurnAtTheEdges()
 	{
 		EnterLevel();
