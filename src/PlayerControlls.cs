@@ -76,7 +76,7 @@ public class PlayerControlls : MonoBehaviour
 			}
 			// Lifetime jump count is persisted; a missing key reads as 0 so the first jump stores
 			// 1.
-			PlayerPrefs.SetInt("TotalJumps",(int)PlayerPrefs.GetInt("TotalJumps")+1);
+			PlayerPrefs.SetInt("TotalJumps",PlayerPrefs.GetInt("TotalJumps")+1);
 			//play disappear animation on active platform
 			if(activePlatform != null)
 			{
